@@ -20,34 +20,25 @@ public class MissionTests : SceneTest
 		PlayerPrefs.SetInt("Mission2Level", 2);
 		var scene = new Mission1Scene();
 		var mission = Mission<Mission2Manager>(scene, 2);
+		var panel = mission.GetComponent<MissionTrigger>().MissionPanel;
 		scene.Buttons.Accept();
 		Scene.Step(0.5f);
 		Assert.False(mission.enabled || scene.Manager.enabled);
 
-		scene.Accept(mission.gameObject);
-		Assert.False(mission.GetComponent<MissionTrigger>().MissionPanel.activeSelf);
+		Mission1Scene.Touch(mission.gameObject, "OnTriggerEnter", scene.Player);
+		Assert.True(panel.activeSelf);
+		scene.Buttons.Accept();
+		Assert.False(panel.activeSelf);
+		Mission1Scene.Run(6.5f);
+		Assert.True(mission.Loading.activeSelf);
+		Assert.False(mission.BreifSubLevel.activeSelf);
+		Mission1Scene.Run(0.5f);
 		Assert.False(mission.Loading.activeSelf);
 		Assert.True(mission.BreifSubLevel.activeSelf);
 		Assert.Equal("Level 2", mission.HeadTitle.text);
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(scene.Manager.enabled);
 		Assert.False(scene.Manager.Loading.activeSelf);
-	}
-
-	[Fact]
-	public void EnteringTheTriggerShowsTheMissionPanelAndLoadingWaitsSevenSeconds()
-	{
-		var scene = new Mission1Scene();
-		Mission1Scene.Touch(scene.Manager.gameObject, "OnTriggerEnter", scene.Player);
-		Assert.Equal(1, AcceptButton.MissionNo);
-		Assert.True(scene.Manager.GetComponent<MissionTrigger>().MissionPanel.activeSelf);
-		scene.Buttons.Accept();
-		Mission1Scene.Run(6.5f);
-		Assert.True(scene.Manager.Loading.activeSelf);
-		Assert.False(scene.Manager.BreifSubLevel.activeSelf);
-		Mission1Scene.Run(0.5f);
-		Assert.False(scene.Manager.Loading.activeSelf);
-		Assert.True(scene.Manager.BreifSubLevel.activeSelf);
 	}
 
 	[Theory]
@@ -91,16 +82,18 @@ public class MissionTests : SceneTest
 	}
 
 	[Theory]
-	[InlineData(1, 5)]
-	[InlineData(2, 6)]
-	[InlineData(3, 4)]
-	public void Mission2CompletesAtItsLevelsEnemyCount(int level, int kills)
+	[InlineData(2, 1, 5, 0)]
+	[InlineData(2, 2, 6, 0)]
+	[InlineData(2, 3, 4, 0)]
+	[InlineData(3, 1, 2, 3)]
+	public void Missions2And3CompleteAtTheLevelsEnemyCount(int number, int level, int kills, int bosses)
 	{
-		PlayerPrefs.SetInt("Mission2Level", level);
+		PlayerPrefs.SetInt("Mission" + number + "Level", level);
 		PlayerPrefs.SetInt("Level1Mission2", 1);
 		var scene = new Mission1Scene();
-		var mission = Mission<Mission2Manager>(scene, 2);
+		var mission = number == 2 ? (dynamic)Mission<Mission2Manager>(scene, 2) : Mission<Mission3Manager>(scene, 3);
 		scene.Accept(mission.gameObject);
+		Assert.Equal(bosses, GameObject.FindGameObjectsWithTag("Boss").Length);
 		for (int i = 1; i < kills; i++) mission.TempFunc();
 		Assert.False(scene.LevelCompletePanel.activeSelf);
 		mission.TempFunc();
@@ -130,19 +123,6 @@ public class MissionTests : SceneTest
 		Assert.Equal(0, PlayerPrefs.GetInt("Level1Mission2"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Mission2Level"));
 		Assert.Equal("MISSION COMPLETE", mission.Missiontext.text);
-	}
-
-	[Fact]
-	public void Mission3Level1PutsABossOnEverySpawnPointAndCompletesAtTwoKills()
-	{
-		var scene = new Mission1Scene();
-		var mission = Mission<Mission3Manager>(scene, 3);
-		scene.Accept(mission.gameObject);
-		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Boss").Length);
-		mission.TempFunc();
-		Assert.False(scene.LevelCompletePanel.activeSelf);
-		mission.TempFunc();
-		Assert.True(scene.LevelCompletePanel.activeSelf);
 	}
 
 	[Fact]

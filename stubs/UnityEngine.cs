@@ -114,7 +114,7 @@ namespace UnityEngine
 		// OnEnable, once each time the script becomes enabled on an active object in the scene.
 		internal void Wake()
 		{
-			if (awake || !on || !gameObject.inScene || !gameObject.activeInHierarchy) return;
+			if (awake || !Scene.Running(this)) return;
 			awake = true;
 			Scene.Call(this, "OnEnable", null);
 		}
@@ -183,7 +183,7 @@ namespace UnityEngine
 			routines.Clear();
 		}
 
-		static bool Running(Behaviour b) => b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy;
+		internal static bool Running(Behaviour b) => b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy;
 
 		internal static IEnumerable<GameObject> Live() => objects.Where(o => o.activeInHierarchy).ToList();
 

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
 	public record struct Vector3(float x, float y, float z)
 	{
-		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
 		public Vector3 normalized => magnitude == 0 ? this : new Vector3(x / magnitude, y / magnitude, z / magnitude);

@@ -60,7 +60,7 @@ public class Mission3Manager : MonoBehaviour {
 		case 1:
 			TotalEnemies=2;
 			Levels[0].SetActive(true);
-			PlayerPrefs.SetInt("Level1Mission2",1);
+			PlayerPrefs.SetInt("Level1Mission3",1);
 			
 			
 			Breif.text="Get to the Biulding and Find The Scientist";

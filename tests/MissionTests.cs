@@ -104,6 +104,9 @@ public class MissionTests : SceneTest
 	public void Mission2PlaysScene2OnlyOnTheFirstRunOfLevel1UntilTheMissionIsComplete()
 	{
 		var scene = new Mission1Scene();
+		scene.Accept(Mission<Mission3Manager>(scene, 3).gameObject);
+		Time.timeScale = 1;
+		scene = new Mission1Scene();
 		scene.Accept(Mission<Mission2Manager>(scene, 2).gameObject);
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level1Mission2"));

@@ -15,11 +15,10 @@ public class vHealthItem : MonoBehaviour
         if (other.gameObject.tag.Equals("Player"))
         {
             var health = other.GetComponent<vCharacter>();
-            var healing = health.currentHealth + value;
             if (health.currentHealth < health.maxHealth)
             {
                 // Caps the result at maxHealth, e.g. 95 + 10 gives 100.
-                health.currentHealth = Mathf.Clamp(healing, 0, health.maxHealth);
+                health.currentHealth = Mathf.Clamp(health.currentHealth + value, 0, health.maxHealth);
                 Heal.SetActive(true);
             }
             else
